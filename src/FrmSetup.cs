@@ -1140,11 +1140,11 @@ namespace FENMEFEN
 
                             if (multi.ToString().Contains('.'))
                             {
-                                dataGridView.Rows[ i ].Cells[ 10 ].Value = (BaseData.BaseData.ByteToInt16(myByte, p2) * multi).ToString(f1);
+                                dataGridView.Rows[ i ].Cells[ 10 ].Value = (BaseData.BaseData.ByteToUInt16(myByte, p2) * multi).ToString(f1);
                             }
                             else
                             {
-                                dataGridView.Rows[ i ].Cells[ 10 ].Value = (BaseData.BaseData.ByteToInt16(myByte, p2) * multi);
+                                dataGridView.Rows[ i ].Cells[ 10 ].Value = (BaseData.BaseData.ByteToUInt16(myByte, p2) * multi);
                             }
                             break;
                         case "uint32":
