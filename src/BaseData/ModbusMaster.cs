@@ -88,7 +88,7 @@ namespace BaseData
             return true;
         }
 
-        protected byte[] Read(byte function, string deviceAddress, string startAddress, int registers)
+        private byte[] Read(byte function, string deviceAddress, string startAddress, int registers)
         {
             byte[] reply = Exchange(byte.Parse(deviceAddress), Request(function, startAddress, registers, 0), 1 + registers * 2);
             if (!Accept(reply, function))
