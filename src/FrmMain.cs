@@ -385,6 +385,7 @@ namespace FENMEFEN
                 frmsp.Height = this.Height;
                 frmsp.Show();
             }
+            this.panel1.Visible = false;
         }
         #endregion
 

@@ -45,6 +45,7 @@ namespace FENMEFEN.Tests
                 Application.DoEvents();
                 Assert.Equal("Measuring", UI.Get<ToolStripMenuItem>(main, "TSMI_Measuring").Text);
                 Assert.Equal("Accept", UI.Get<Button>(main.MdiChildren.OfType<FrmSerial>().Single(), "btn_Accept").Text);
+                Assert.False(UI.Get<Panel>(main, "panel1").Visible);
                 Assert.Contains("EExcel", GlobalClass.FilePath);
                 Assert.True(File.Exists(GlobalClass.FilePath));
 
