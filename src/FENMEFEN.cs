@@ -2259,7 +2259,7 @@ namespace FENMEFEN
         {
             // Builds a 19-byte frame and sends it to the meter. It has 0x68 at indexes 0 and 7,
             // the address at 1, two fixed bytes at 8 and 9, 0x21 twice, 0x33 five times, a
-            // one-byte sum at 17 and 0x16 at 18. Only the serial path fills repose with the reply.
+            // one-byte sum at 17 and 0x16 at 18. Both paths fill repose with the reply.
             // A false return can still follow a delivered frame if the port or link fails to
             // close.
             bool bSuccess = false;
@@ -2357,9 +2357,9 @@ namespace FENMEFEN
                     {
                         if (GlobalClass.mdbsTcpIP.Open(strIP, iPort) == true)
                         {
-                            // Over TCP the frame goes through SendCalibration instead, and repose
-                            // keeps the value the caller passed in.
-                            bSuccess = GlobalClass.mdbsTcpIP.SendCalibration(strSend);
+                            // Over TCP the frame is sent unchanged as well, and repose is filled
+                            // the same way.
+                            bSuccess = GlobalClass.mdbsTcpIP.SendCalibrationNocrc(ref strSend, out repose);
                             strMsg = GlobalClass.mdbsTcpIP.modbusStatus;
                             if (GlobalClass.mdbsTcpIP.Close() == false)
                             {

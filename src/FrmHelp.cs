@@ -38,7 +38,7 @@ namespace FENMEFEN
         {
             // Runs on a thread-pool thread so the dialog opens without waiting on the instrument.
             // Any failure is swallowed and leaves the version box empty, including fewer than 32
-            // returned bytes, which makes GetString throw.
+            // returned bytes, which makes GetString throw, and a dialog already closed.
             try
             {
                 byte[] str = new byte[32];
@@ -48,8 +48,9 @@ namespace FENMEFEN
                 if (SharingFunction.GETorSET(GlobalClass.strIP, GlobalClass.iPort, GlobalClass.strPortName, GlobalClass.iBaudRate, GlobalClass.iDatabits, GlobalClass.strParity, GlobalClass.strStopbits, GlobalClass.iWritetimeout, GlobalClass.iReadtimeout, GlobalClass.strAddress, "03", "ff00", ref str, ref returnclass))
                 {
                     // Decodes all 32 bytes with the system ANSI code page, so any unused bytes at
-                    // the end are decoded too.
-                    txt_MainVersion.Text = System.Text.Encoding.Default.GetString(str, 0, 32);
+                    // the end are decoded too. The box is written on the dialog's own thread.
+                    string version = System.Text.Encoding.Default.GetString(str, 0, 32);
+                    this.BeginInvoke(new MethodInvoker(delegate { txt_MainVersion.Text = version; }));
                 }
             }
             catch (Exception) { }
@@ -57,8 +58,8 @@ namespace FENMEFEN
 
         private void FrmHelp_Load(object sender, EventArgs e)
         {
-            // Lets ReadVersion set txt_MainVersion.Text from the pool thread without the
-            // cross-thread check throwing.
+            // The property is static, so this turns the cross-thread check off for the whole
+            // application; ReadVersion still hands the version to the UI thread.
             Control.CheckForIllegalCrossThreadCalls = false;
             ThreadPool.QueueUserWorkItem(new WaitCallback(ReadVersion));
             ModifyLanguage();

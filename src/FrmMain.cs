@@ -427,17 +427,17 @@ namespace FENMEFEN
 
         private void TSMI_TCP_Click(object sender, EventArgs e)
         {
-            // Each item toggles its own check and sets the other to the opposite, so exactly one
-            // stays checked. TSMI_TCP is hidden in the designer, so RTU is the only item the menu
-            // shows.
-            this.TSMI_TCP.Checked = !TSMI_TCP.Checked;
+            // Each item checks itself and unchecks the other, so exactly one stays checked, the
+            // one that blRTU names. TSMI_TCP is hidden in the designer, so RTU is the only item the
+            // menu shows.
+            this.TSMI_TCP.Checked = true;
             this.TSMI_RTU.Checked = !TSMI_TCP.Checked;
             GlobalClass.blRTU = false;
         }
 
         private void TSMI_RTU_Click(object sender, EventArgs e)
         {
-            this.TSMI_RTU.Checked = !TSMI_RTU.Checked;
+            this.TSMI_RTU.Checked = true;
             this.TSMI_TCP.Checked = !TSMI_RTU.Checked;
             GlobalClass.blRTU = true;
         }

@@ -55,7 +55,7 @@ namespace FENMEFEN
 
             try
             {
-                tb.TabPages.Clear();
+                while (tb.TabPages.Count > 0) tb.TabPages[0].Dispose();
                 tb.Visible = true;
                 RowsCount = fpSpread1.Sheets.Count;
                 for (int i = 0; i < RowsCount; i++)
@@ -87,8 +87,10 @@ namespace FENMEFEN
                         
                         dataGridView.ColumnCount = 11;
                         // The data length is taken from the first row whose column 1 is blank.
-                        // RowCount becomes m + 2, which covers header row 0 through sheet row m +
-                        // 1.
+                        // RowCount still counts the new-record row here, so m + 2 keeps the header
+                        // and sheet rows 1 to m once that row is dropped below. A sheet without a
+                        // blank row keeps all its rows.
+                        dataGridView.RowCount = fpSpread1.Sheets[i].RowCount + 1;
                         for (int m = 0; m < fpSpread1.Sheets[i].RowCount - 1; m++)
                         {
                             if (fpSpread1.Sheets[i].Cells[m + 1, 1].Text == null || fpSpread1.Sheets[i].Cells[m + 1, 1].Text == "")
@@ -292,7 +294,7 @@ namespace FENMEFEN
                     }
                     // The last request carries whatever remains beyond 240 registers.
                     clsFENMEFEN.byteNumber = (len - 240) * 2;
-                    clsFENMEFEN.AddressStart = (Convert.ToInt16(clsFENMEFEN.AddressStart, 16) + 240).ToString("X4");
+                    clsFENMEFEN.AddressStart = (Convert.ToInt16(clsFENMEFEN.AddressStart, 16) + 120).ToString("X4");
                     if (GetCom_Set(GlobalClass.strIP, GlobalClass.iPort, GlobalClass.strPortName,
                         GlobalClass.iBaudRate, GlobalClass.iDatabits, GlobalClass.strParity,
                         GlobalClass.strStopbits, GlobalClass.iWritetimeout, GlobalClass.iReadtimeout,
@@ -652,11 +654,11 @@ namespace FENMEFEN
                             }
                             if (My.ToString().Contains('.'))
                             {
-                                dataGridView.Rows[i].Cells[10].Value = (BaseData.BaseData.ByteToInt32(c, uint2) * My).ToString(Format);
+                                dataGridView.Rows[i].Cells[10].Value = ((uint)BaseData.BaseData.ByteToInt32(c, uint2) * My).ToString(Format);
                             }
                             else
                             {
-                                dataGridView.Rows[i].Cells[10].Value = BaseData.BaseData.ByteToInt32(c, uint2) * My;
+                                dataGridView.Rows[i].Cells[10].Value = (uint)BaseData.BaseData.ByteToInt32(c, uint2) * My;
                             }
                             break;
                         case "float32":
@@ -869,21 +871,23 @@ namespace FENMEFEN
         }
 
         /// <summary>
-        /// Each activation rebuilds the tabs from the file and, when a port name is set, starts
-        /// another polling thread before starting the heartbeat worker.
+        /// An activation rebuilds the tabs from the file and, when a port name is set, starts the
+        /// polling thread before starting the heartbeat worker. While the polling thread still
+        /// runs, its tabs are kept and no second thread or worker is started.
         /// </summary>
         private void FrmMeasuring_Activated(object sender, EventArgs e)
         {
             ModifyLanguage();
-            ExcelFuzhi();
-            if (GlobalClass.strPortName != null)
+            bool polling = th != null && th.IsAlive;
+            if (!polling) ExcelFuzhi();
+            if (GlobalClass.strPortName != null && !polling)
             {
 
                 th = new Thread(new ThreadStart(dataGridViewFuZhi));
                 th.IsBackground = true;
                 th.Start();
             }
-            backgroundWorker1.RunWorkerAsync();
+            if (!backgroundWorker1.IsBusy) backgroundWorker1.RunWorkerAsync();
         }
         private static bool GetCom_Set(string strIP, int iPort, string portName, int baudRate, int databits, string parity, string stopBits, int iWriteTimeOut, int iReadTimeOut, string strDeviceAddress, ClsFENMEFEN clsFENMEFEN, ref string strMsg)
         {

@@ -193,9 +193,10 @@ namespace FENMEFEN
         private void FrmSerial_Activated(object sender, EventArgs e)
         {
             // This runs on every activation, so labels follow a language change made elsewhere. It
-            // also refills the address-base list and selects Hex again, which drops the user's
-            // earlier pick.
+            // also refills the address-base list, and the user's earlier pick is selected again.
+            int addressSystem = this.cbo_AddressSystem.SelectedIndex;
             ModifyLanguage();
+            this.cbo_AddressSystem.SelectedIndex = addressSystem;
         }
         #endregion
         #region 选择文件

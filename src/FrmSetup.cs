@@ -38,6 +38,10 @@ namespace FENMEFEN
         /// Holds the number of sheets; the button handlers scan tab indexes 0 to RowsCount - 1.
         /// </summary>
         int RowsCount;
+        /// <summary>
+        /// The file the tabs were last built from.
+        /// </summary>
+        string ExcelFile;
         private TabControl tb;
         private Button btn_Download;
         private Button btn_Upload;
@@ -155,17 +159,17 @@ namespace FENMEFEN
                                     break;
 
                                 case "uint16":
-                                    int a16;
-                                    a16 = (int)(decimal.Parse(dataGridViews.Rows[j].Cells[10].Value.ToString()));
+                                    ushort a16;
+                                    a16 = (ushort)(decimal.Parse(dataGridViews.Rows[j].Cells[10].Value.ToString()));
                                     break;
                                 case "int16":
-                                    int ab16;
-                                    ab16 = (int)(decimal.Parse(dataGridViews.Rows[j].Cells[10].Value.ToString()));
+                                    short ab16;
+                                    ab16 = (short)(decimal.Parse(dataGridViews.Rows[j].Cells[10].Value.ToString()));
                                     break;
 
                                 case "uint32":
-                                        long a32;
-                                    a32 = (long)(decimal.Parse(dataGridViews.Rows[j].Cells[10].Value.ToString()));
+                                        uint a32;
+                                    a32 = (uint)(decimal.Parse(dataGridViews.Rows[j].Cells[10].Value.ToString()));
                                     break;
                                 case "float32":
                                         float af32;
@@ -195,6 +199,7 @@ namespace FENMEFEN
                 string strMsg;
                 int count = dataGridView.RowCount;
                 strMsg = "";
+                bool bSuccess = true;
 
                 // For a file path containing "-2M" or "-4M", one fixed write is sent before any
                 // row. The row writes follow whether or not it succeeds.
@@ -254,11 +259,12 @@ namespace FENMEFEN
                             Address(address);
                          
                             // The register is read back from the device first, so the bits outside
-                            // the field keep their current values when it is written.
+                            // the field keep their current values when it is written. If that read
+                            // fails, the row is not written.
                             if ( address.Contains( '-' ) )
                             {
                                 clsFENMEFEN.byteNumber = 4;
-                                if ( GetDataBit( GlobalClass.strIP,
+                                if ( !GetDataBit( GlobalClass.strIP,
                                                GlobalClass.iPort,
                                                GlobalClass.strPortName,
                                                GlobalClass.iBaudRate,
@@ -271,6 +277,8 @@ namespace FENMEFEN
                                                clsFENMEFEN,
                                                ref strMsg ) )
                                 {
+                                    bSuccess = false;
+                                    break;
                                 }
                                 for ( int k = 0; k < 2; k++ )
                                 {
@@ -299,7 +307,7 @@ namespace FENMEFEN
                             else
                             {
                                 clsFENMEFEN.byteNumber = 2;
-                                if ( GetDataBit( GlobalClass.strIP,
+                                if ( !GetDataBit( GlobalClass.strIP,
                                                GlobalClass.iPort,
                                                GlobalClass.strPortName,
                                                GlobalClass.iBaudRate,
@@ -312,6 +320,8 @@ namespace FENMEFEN
                                                clsFENMEFEN,
                                                ref strMsg ) )
                                 {
+                                    bSuccess = false;
+                                    break;
                                 }
                                 for ( int k = 0; k < 2; k++ )
                                 {
@@ -331,11 +341,11 @@ namespace FENMEFEN
 
                             if ( address.Contains( '-' ) )
                             {
-                                // Bytes are cut from the string in order, so B[0] takes its first
-                                // eight characters.
+                                // Bytes are cut back in the order the string was built, so B[2]
+                                // takes its first eight characters and B[0] the third eight.
                                 for ( int k = 0; k < 4; k++ )
                                 {
-                                    clsFENMEFEN.B[ k ] = Convert.ToByte( bitResults.Substring( k * 8, 8 ), 2 );
+                                    clsFENMEFEN.B[ ( k + 2 ) % 4 ] = Convert.ToByte( bitResults.Substring( k * 8, 8 ), 2 );
                                 }
                             }
                             else
@@ -346,7 +356,7 @@ namespace FENMEFEN
                                 }
                             }
 
-                            if ( SetData( GlobalClass.strIP,
+                            if ( !SetData( GlobalClass.strIP,
                                         GlobalClass.iPort,
                                         GlobalClass.strPortName,
                                         GlobalClass.iBaudRate,
@@ -359,6 +369,7 @@ namespace FENMEFEN
                                         clsFENMEFEN,
                                         ref strMsg ) )
                             {
+                                bSuccess = false;
                             }
 
                             break;
@@ -367,8 +378,8 @@ namespace FENMEFEN
                             Addressb(address);
 
                             // The current register is read first, so the byte not set below is
-                            // written back unchanged.
-                            if ( GetDataBit( GlobalClass.strIP,
+                            // written back unchanged. If that read fails, the row is not written.
+                            if ( !GetDataBit( GlobalClass.strIP,
                                            GlobalClass.iPort,
                                            GlobalClass.strPortName,
                                            GlobalClass.iBaudRate,
@@ -381,6 +392,8 @@ namespace FENMEFEN
                                            clsFENMEFEN,
                                            ref strMsg ) )
                             {
+                                bSuccess = false;
+                                break;
                             }
 
                             string startbit = dataGridView.Rows[ i ].Cells[ 3 ].Value.ToString();
@@ -390,13 +403,13 @@ namespace FENMEFEN
                                 // When the next row is the other byte of the same register with
                                 // start bit "7", both bytes go out in one write. That row is then
                                 // consumed by the i++ below.
-                                if ( i + 1 < count && dataGridView.Rows[ i + 1 ].Cells[ 2 ].Value.ToString() == "uint8" && dataGridView.Rows[ i + 1 ].Cells[ 0 ].Value.ToString() == address && dataGridView.Rows[ i + 1 ].Cells[ 3 ].Value.ToString() == "7" )
+                                if ( i + 1 < count && dataGridView.Rows[ i + 1 ].Cells[ 2 ].Value.ToString() == "uint8" && dataGridView.Rows[ i + 1 ].Cells[ 1 ].Value.ToString() == address && dataGridView.Rows[ i + 1 ].Cells[ 3 ].Value.ToString() == "7" )
                                 {
                                     clsFENMEFEN.B[ 0 ] = (byte)( float.Parse( dataGridView.Rows[ i ].Cells[ 10 ].Value.ToString() ) / multi);
 
                                     // The second row has its own multiplier, so multi is taken
                                     // again from that row before scaling.
-                                    str = dataGridView.Rows[ i +1 ].Cells[ 5 ].Value.ToString();
+                                    str = Convert.ToString( dataGridView.Rows[ i +1 ].Cells[ 5 ].Value );
                                     multi = 1;
                                     if ( str is object )
                                     {
@@ -424,7 +437,7 @@ namespace FENMEFEN
                                 clsFENMEFEN.B[ 1 ] = (byte)( float.Parse( dataGridView.Rows[ i ].Cells[ 10 ].Value.ToString() ) / multi);
                             }
 
-                            if ( SetData( GlobalClass.strIP,
+                            if ( !SetData( GlobalClass.strIP,
                                         GlobalClass.iPort,
                                         GlobalClass.strPortName,
                                         GlobalClass.iBaudRate,
@@ -437,6 +450,7 @@ namespace FENMEFEN
                                         clsFENMEFEN,
                                         ref strMsg ) )
                             {
+                                bSuccess = false;
                             }
                             break;
                         case "int16":
@@ -451,7 +465,7 @@ namespace FENMEFEN
                                 clsFENMEFEN.B[k] = FENMEFEN.InttoByte(value1616)[k];
                             }
 
-                            if (SetData( GlobalClass.strIP,
+                            if (!SetData( GlobalClass.strIP,
                                        GlobalClass.iPort,
                                        GlobalClass.strPortName,
                                        GlobalClass.iBaudRate,
@@ -464,6 +478,7 @@ namespace FENMEFEN
                                        clsFENMEFEN,
                                        ref strMsg ) )
                             {
+                                bSuccess = false;
                             }
                             break;
                         case "uint16":
@@ -478,7 +493,7 @@ namespace FENMEFEN
                                 clsFENMEFEN.B[ k ] = FENMEFEN.InttoByte( value16 )[ k ];
                             }
 
-                            if ( SetData(GlobalClass.strIP,
+                            if ( !SetData(GlobalClass.strIP,
                                          GlobalClass.iPort,
                                          GlobalClass.strPortName,
                                          GlobalClass.iBaudRate,
@@ -491,6 +506,7 @@ namespace FENMEFEN
                                          clsFENMEFEN,
                                          ref strMsg ) )
                             {
+                                bSuccess = false;
                             }
                             break;
                         case "uint32":
@@ -504,7 +520,7 @@ namespace FENMEFEN
                                 clsFENMEFEN.B[ k ] = FENMEFEN.LongtoByte( value32 )[ k ];
                             }
 
-                            if ( SetData(GlobalClass.strIP,
+                            if ( !SetData(GlobalClass.strIP,
                                        GlobalClass.iPort,
                                        GlobalClass.strPortName,
                                        GlobalClass.iBaudRate,
@@ -517,6 +533,7 @@ namespace FENMEFEN
                                        clsFENMEFEN,
                                        ref strMsg ) )
                             {
+                                bSuccess = false;
                             }
                             break;
                         case "float32":
@@ -524,15 +541,15 @@ namespace FENMEFEN
                             clsFENMEFEN.byteNumber = 4;
 
                             Address(address);
-                            // float32 values are sent as entered, without dividing by the
-                            // multiplier.
-                            float valuef32 = float.Parse(dataGridView.Rows[i].Cells[10].Value.ToString());
+                            // float32 values are divided by the multiplier, as read() multiplies
+                            // them by it.
+                            float valuef32 = float.Parse(dataGridView.Rows[i].Cells[10].Value.ToString()) / multi;
                             for ( int k = 0; k < 4; k++ )
                             {
                                 clsFENMEFEN.B[ k ] = FENMEFEN.FloattoByte( valuef32 )[ k ];
                             }
 
-                            if ( SetData(GlobalClass.strIP,
+                            if ( !SetData(GlobalClass.strIP,
                                       GlobalClass.iPort,
                                       GlobalClass.strPortName,
                                       GlobalClass.iBaudRate,
@@ -545,14 +562,16 @@ namespace FENMEFEN
                                       clsFENMEFEN,
                                       ref strMsg ) )
                             {
+                                bSuccess = false;
                             }
                             break;
                     }
                     // The completion message appears only when the last grid row is reached. With
-                    // a header-only grid it never appears.
+                    // a header-only grid it never appears. A failed read or write of any row shows
+                    // the fail text instead.
                     if ( i == ( count - 1 ) )
                     {
-                        MessageBox.Show( sDownloadCompleted );
+                        MessageBox.Show( bSuccess ? sDownloadCompleted : sb );
                     }
                 }
             }
@@ -775,7 +794,7 @@ namespace FENMEFEN
                 }
 
                 clsFENMEFEN.byteNumber = (count - 240) * 2;
-                clsFENMEFEN.AddressStart = (Convert.ToInt16(clsFENMEFEN.AddressStart, 16) + 240).ToString("X4");
+                clsFENMEFEN.AddressStart = (Convert.ToInt16(clsFENMEFEN.AddressStart, 16) + 120).ToString("X4");
                 if ( GetData( GlobalClass.strIP,
                                GlobalClass.iPort,
                                GlobalClass.strPortName,
@@ -824,7 +843,7 @@ namespace FENMEFEN
                     string datatype = dataGridView.Rows[ i ].Cells[ 2 ].Value.ToString();
                     datatype = Databits(datatype);
 
-                    string str = dataGridView.Rows[ i ].Cells[ 5 ].Value.ToString();
+                    string str = Convert.ToString( dataGridView.Rows[ i ].Cells[ 5 ].Value );
 
                     float multi = 1;
                     string f1 = "f0";
@@ -879,9 +898,10 @@ namespace FENMEFEN
                                 }
                                 for ( int k = 0; k < 4; k++ )
                                 {
-                                    bitResults += Convert.ToString( clsFENMEFEN.B[ k ], 2 ).PadLeft( 8, '0' );
+                                    bitResults += Convert.ToString( clsFENMEFEN.B[ ( k + 2 ) % 4 ], 2 ).PadLeft( 8, '0' );
                                 }
-                                // Bit 31 is the first character of B[0] to B[3] joined in order.
+                                // Bit 31 is the first character of B[2], B[3], B[0] and B[1]
+                                // joined, as the download and the measuring screen lay them out.
                                 // The field starts at index 31 - start and is end bits wide.
                                 bitResults = bitResults.Substring(Math.Abs(start - 31), end);
                             }
@@ -1164,11 +1184,11 @@ namespace FENMEFEN
 
                             if (multi.ToString().Contains('.'))
                             {
-                                dataGridView.Rows[ i ].Cells[ 10 ].Value = (BaseData.BaseData.ByteToInt32(myByte, p3) * multi).ToString(f1);
+                                dataGridView.Rows[ i ].Cells[ 10 ].Value = ((uint)BaseData.BaseData.ByteToInt32(myByte, p3) * multi).ToString(f1);
                             }
                             else
                             {
-                                dataGridView.Rows[ i ].Cells[ 10 ].Value = (BaseData.BaseData.ByteToInt32(myByte, p3) * multi);
+                                dataGridView.Rows[ i ].Cells[ 10 ].Value = ((uint)BaseData.BaseData.ByteToInt32(myByte, p3) * multi);
                             }
                             break;
                         case "float32":
@@ -1399,7 +1419,7 @@ namespace FENMEFEN
         {
             fpSpread1.OpenExcel( GlobalClass.FilePath );
             fpSpread1.Visible = false;
-            tb.TabPages.Clear();
+            while ( tb.TabPages.Count > 0 ) tb.TabPages[ 0 ].Dispose();
             try
             {
                 RowsCount = fpSpread1.Sheets.Count;
@@ -1450,9 +1470,8 @@ namespace FENMEFEN
                         
 
                         // The grid ends at the first row with an empty column 1: the header plus j
-                        // data rows. A sheet without such a row leaves the grid with no rows, and
-                        // filling the header then throws. That ends the loading of any later
-                        // sheets.
+                        // data rows. A sheet without such a row keeps all its rows.
+                        dataGridView.RowCount = fpSpread1.Sheets[ i ].RowCount;
                         for ( int j = 0; j < fpSpread1.Sheets[ i ].RowCount - 1; j++ )
                         {
                             if ( fpSpread1.Sheets[ i ].Cells[ ( j + 1 ), 1 ].Text == null || fpSpread1.Sheets[ i ].Cells[ ( j + 1 ), 1 ].Text == "" )
@@ -1508,13 +1527,16 @@ namespace FENMEFEN
         }
 
         /// <summary>
-        /// This runs on every activation, not only the first. The labels are reread and the grids
-        /// rebuilt from the file, replacing any values shown or typed in column 10.
+        /// This runs on every activation, not only the first. The labels are reread, and the grids
+        /// are rebuilt only when another file was chosen, so values shown or typed in column 10
+        /// stay.
         /// </summary>
         private void FrmSetup_Activated( object sender,  EventArgs e )
         {
             ModifyLanguage();
-            ExcelFuzhi();
+            if ( GlobalClass.FilePath != ExcelFile )
+                ExcelFuzhi();
+            ExcelFile = GlobalClass.FilePath;
             // The two protocol-switch buttons appear only for file paths containing "1P+".
             if (GlobalClass.FilePath.Contains("1P+"))
             {

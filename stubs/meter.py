@@ -8,7 +8,7 @@ The path is linked to the slave end of the pty, which this script keeps open its
 does not hang up when the program closes its port. ADDRESS and VALUE take decimal or 0x hex.
 It answers 03 and 04 (read), 16 (write), echoes the 0x0E command frames (the clock frame
 0E A5 02 YY MM DD hh mm ss wd sets the clock registers 06B4-06B7), answers a DL/T 645 frame with
-a DL/T 645 reply, ignores frames with a bad CRC or for another address, gives no reply to
+a DL/T 645 reply (over TCP too, sent without a header), ignores frames with a bad CRC or for another address, gives no reply to
 address 0, and answers an unknown function with exception 01. Registers FF00-FF0F hold the
 version text. Each command frame it acknowledges is printed as "command <hex>".
 """
@@ -91,7 +91,15 @@ def serve_tcp_client(connection):
             header = connection.recv(7, socket.MSG_WAITALL)
             if len(header) < 7:
                 return
-            pdu = connection.recv(int.from_bytes(header[4:6], 'big') - 1, socket.MSG_WAITALL)
+            first = connection.recv(1, socket.MSG_WAITALL)
+            if header[0] == 0x68 and first == b'\x68':
+                # A DL/T 645 frame sent as it is, with no MBAP header.
+                rest = connection.recv(2, socket.MSG_WAITALL)
+                reply = dlt645_reply(header + first + rest + connection.recv(rest[-1] + 2, socket.MSG_WAITALL))
+                if reply:
+                    connection.sendall(reply)
+                continue
+            pdu = first + connection.recv(int.from_bytes(header[4:6], 'big') - 2, socket.MSG_WAITALL)
             reply = handle(pdu)
             connection.sendall(header[:4] + (len(reply) + 1).to_bytes(2, 'big') + header[6:7] + reply)
 

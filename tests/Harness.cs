@@ -167,6 +167,15 @@ namespace FENMEFEN.Tests
             return main.MdiChildren.OfType<T>().Single();
         }
 
+        /// <summary>
+        /// Raises the screen's Activated event, as Windows does each time the screen becomes active
+        /// again; Mono raises it only when the screen is first shown.
+        /// </summary>
+        public static void Activate(Form screen)
+        {
+            typeof(Form).GetMethod("OnActivated", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(screen, new object[] { EventArgs.Empty });
+        }
+
         public static DataGridView Grid(Form screen, int sheet)
         {
             return (DataGridView)screen.Controls.Find("dataGridView_" + sheet, true).Single();

@@ -70,6 +70,7 @@ namespace FENMEFEN.Tests
                 UI.Get<NumericUpDown>(serial, "nud_ReadTimeOut").Value = 900;
                 UI.Get<ComboBox>(serial, "cbo_AddressSystem").SelectedIndex = 1;
                 UI.Get<ComboBox>(serial, "cbo_Meter").SelectedIndex = 1;
+                UI.Activate(serial);
                 Button accept = UI.Get<Button>(serial, "btn_Accept");
 
                 Assert.Equal(new[] { "串口设置成功" }, UI.Messages(accept.PerformClick));
@@ -108,8 +109,12 @@ namespace FENMEFEN.Tests
                 FrmMeasuring measuring = UI.Open<FrmMeasuring>(meter.ShowMain(), "TSMI_Measuring");
                 DataGridView grid = UI.Grid(measuring, 0);
                 UI.Pump(() => grid.Rows[10].Cells[10].Value != null && UI.Get<Label>(measuring, "lbl_Heartbeat").ForeColor == System.Drawing.Color.Lime);
+                Thread polling = UI.Get<Thread>(measuring, "th");
+                UI.Activate(measuring);
+                Assert.Same(polling, UI.Get<Thread>(measuring, "th"));
+                Assert.Same(grid, UI.Grid(measuring, 0));
                 GlobalClass.clsbool.led = false;
-                UI.Get<Thread>(measuring, "th").Join(10000);
+                polling.Join(10000);
 
                 Assert.Equal("测量数据", UI.Get<TabControl>(measuring, "tb").TabPages[0].Text);
                 Assert.Equal("数值", grid.Rows[0].Cells[10].Value);
@@ -127,6 +132,7 @@ namespace FENMEFEN.Tests
                 Assert.Equal("参数设置", UI.Get<TabControl>(setup, "tb").SelectedTab.Text);
 
                 Assert.Contains("上传完成", UI.Messages(UI.Get<Button>(setup, "btn_Upload").PerformClick));
+                UI.Activate(setup);
                 Assert.Equal(new[] { "1", "40000", "10", "5", "", "100000", "0", "3" }, UI.Values(UI.Grid(setup, 1)));
             }
         }
@@ -154,6 +160,11 @@ namespace FENMEFEN.Tests
                 grid.Rows[1].Cells[10].Value = "9";
                 Assert.Equal(new[] { "输入字符串的格式不正确" }, UI.Messages(download.PerformClick));
                 Assert.Equal(written, meter.Registers("0100", 7));
+
+                grid.Rows[2].Cells[10].Value = "1200";
+                GlobalClass.strAddress = "2";
+                GlobalClass.iReadtimeout = 100;
+                Assert.Equal(new[] { "失败" }, UI.Messages(download.PerformClick));
             }
         }
 
@@ -187,10 +198,13 @@ namespace FENMEFEN.Tests
             using (new Meter())
             {
                 FrmHelp help = new FrmHelp();
-                help.Show();
                 TextBox version = UI.Get<TextBox>(help, "txt_MainVersion");
+                int writer = 0;
+                version.TextChanged += (sender, e) => writer = Thread.CurrentThread.ManagedThreadId;
+                help.Show();
                 UI.Pump(() => version.Text != "");
                 Assert.Equal("METER V1.00", version.Text.Trim());
+                Assert.Equal(Thread.CurrentThread.ManagedThreadId, writer);
                 Assert.Equal("仪表版本", UI.Get<Label>(help, "label2").Text);
             }
         }

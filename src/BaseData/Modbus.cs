@@ -92,28 +92,8 @@ namespace BaseData
             {
                 sp.DiscardInBuffer();
                 sp.Write(frame, 0, frame.Length);
-                byte[] reply = new byte[10];
-                // Wake-up bytes (FE) may come before the start byte.
-                do
-                {
-                    ReadFully(reply, 0, 1);
-                } while (reply[0] != 0x68);
-                ReadFully(reply, 1, 9);
-                Array.Resize(ref reply, 12 + reply[9]);
-                ReadFully(reply, 10, reply[9] + 2);
-                int sum = 0;
-                for (int i = 0; i < reply.Length - 2; i++)
-                {
-                    sum += reply[i];
-                }
-                if (reply[7] != 0x68 || (byte)sum != reply[reply.Length - 2] || reply[reply.Length - 1] != 0x16)
-                {
-                    modbusStatus = "Bad DL/T 645 reply";
-                    return false;
-                }
-                response = reply;
-                modbusStatus = "Command acknowledged";
-                return true;
+                response = ReadDlt645(ReadFully);
+                return response != null;
             }
             catch (TimeoutException)
             {

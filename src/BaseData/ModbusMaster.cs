@@ -72,6 +72,36 @@ namespace BaseData
         }
 
         /// <summary>
+        /// Reads a DL/T 645 reply frame (68, six address bytes, 68, control, length, data,
+        /// checksum, 16) through read, which fills count bytes of a buffer from offset. Returns
+        /// null with modbusStatus set when the frame is malformed.
+        /// </summary>
+        protected byte[] ReadDlt645(Action<byte[], int, int> read)
+        {
+            byte[] reply = new byte[10];
+            // Wake-up bytes (FE) may come before the start byte.
+            do
+            {
+                read(reply, 0, 1);
+            } while (reply[0] != 0x68);
+            read(reply, 1, 9);
+            Array.Resize(ref reply, 12 + reply[9]);
+            read(reply, 10, reply[9] + 2);
+            int sum = 0;
+            for (int i = 0; i < reply.Length - 2; i++)
+            {
+                sum += reply[i];
+            }
+            if (reply[7] != 0x68 || (byte)sum != reply[reply.Length - 2] || reply[reply.Length - 1] != 0x16)
+            {
+                modbusStatus = "Bad DL/T 645 reply";
+                return null;
+            }
+            modbusStatus = "Command acknowledged";
+            return reply;
+        }
+
+        /// <summary>
         /// True when reply is a normal answer to function; an exception reply sets the status.
         /// </summary>
         protected bool Accept(byte[] reply, byte function)

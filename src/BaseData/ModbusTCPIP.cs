@@ -60,6 +60,25 @@ namespace BaseData
         }
 
         /// <summary>
+        /// Sends a DL/T 645 frame unchanged over the connection and hands back the reply frame.
+        /// </summary>
+        public bool SendCalibrationNocrc(ref byte[] frame, out byte[] response)
+        {
+            response = null;
+            try
+            {
+                stream.Write(frame, 0, frame.Length);
+                response = ReadDlt645((buffer, offset, count) => Array.Copy(ReadFully(count), 0, buffer, offset, count));
+                return response != null;
+            }
+            catch (Exception ex)
+            {
+                modbusStatus = "Error: no reply from the meter: " + ex.Message;
+                return false;
+            }
+        }
+
+        /// <summary>
         /// Connects, sends the command frame and disconnects.
         /// </summary>
         public bool SendCalibration(string ip, int port, byte[] frame)
