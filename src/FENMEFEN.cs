@@ -124,34 +124,25 @@ namespace FENMEFEN
             {
                 // Indexes 12 and 13 are never assigned in this method and go out as zero.
                 byte[] strSend = new byte[14];
-                string strTemp = "";
 
                 // The address is parsed before any port is opened and must be decimal text in 0 to
                 // 255. "1A" throws FormatException, "256" throws OverflowException and null throws
                 // ArgumentNullException. Each of these reaches the caller through the catch.
                 strSend[0] = byte.Parse(strDeviceAddress);
-                strTemp = "0E";
-                // Two hex digits always parse to 0 to 255, so the ushort and byte casts keep the
-                // value; "AA" becomes 170. Convert.ToInt16 reads a four-digit string above "7FFF"
-                // as negative, and the casts would then keep only its low byte.
-                strSend[1] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strTemp = "AA";
+                strSend[1] = 0x0E;
                 // 0xAA at index 2 is the only byte that separates this frame from the one
                 // SetExitCalibration sends.
-                strSend[2] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strTemp = "00";
-                strSend[3] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                // Indexes 4 to 11 all get 0x55; strTemp is set once and reused for the eight
-                // writes.
-                strTemp = "55";
-                strSend[4] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[5] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[6] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[7] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[8] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[9] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[10] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[11] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
+                strSend[2] = 0xAA;
+                strSend[3] = 0x00;
+                // Indexes 4 to 11 all get 0x55.
+                strSend[4] = 0x55;
+                strSend[5] = 0x55;
+                strSend[6] = 0x55;
+                strSend[7] = 0x55;
+                strSend[8] = 0x55;
+                strSend[9] = 0x55;
+                strSend[10] = 0x55;
+                strSend[11] = 0x55;
 
                 // Only null or "" selects serial. A string of spaces is not empty, so it goes the
                 // TCP way.
@@ -235,25 +226,20 @@ namespace FENMEFEN
             try
             {
                 byte[] strSend = new byte[14];
-                string strTemp = "";
 
                 strSend[0] = byte.Parse(strDeviceAddress);
-                strTemp = "0E";
-                strSend[1] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strTemp = "55";
+                strSend[1] = 0x0E;
                 // This 0x55 at index 2 is the only byte that differs from the enter frame.
-                strSend[2] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strTemp = "00";
-                strSend[3] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strTemp = "55";
-                strSend[4] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[5] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[6] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[7] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[8] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[9] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[10] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[11] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
+                strSend[2] = 0x55;
+                strSend[3] = 0x00;
+                strSend[4] = 0x55;
+                strSend[5] = 0x55;
+                strSend[6] = 0x55;
+                strSend[7] = 0x55;
+                strSend[8] = 0x55;
+                strSend[9] = 0x55;
+                strSend[10] = 0x55;
+                strSend[11] = 0x55;
                 if (string.IsNullOrEmpty(strIP))
                 {
                     lock (GlobalClass.mdbs)
@@ -323,27 +309,22 @@ namespace FENMEFEN
             try
             {
                 byte[] strSend = new byte[14];
-                string strTemp = "";
 
                 strSend[0] = byte.Parse(strDeviceAddress);
-                strTemp = "0E";
-                strSend[1] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strTemp = "A0";
+                strSend[1] = 0x0E;
                 // In the 0xA0 group the byte at index 3 picks the command.
-                strSend[2] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strTemp = "00";
+                strSend[2] = 0xA0;
                 // SetUIZeroCalibration and SetDCZeroCalibration build the same bytes, so the meter
                 // receives the identical frame from all three.
-                strSend[3] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strTemp = "55";
-                strSend[4] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[5] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[6] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[7] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[8] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[9] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[10] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[11] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
+                strSend[3] = 0x00;
+                strSend[4] = 0x55;
+                strSend[5] = 0x55;
+                strSend[6] = 0x55;
+                strSend[7] = 0x55;
+                strSend[8] = 0x55;
+                strSend[9] = 0x55;
+                strSend[10] = 0x55;
+                strSend[11] = 0x55;
                 if (string.IsNullOrEmpty(strIP))
                 {
                     lock (GlobalClass.mdbs)
@@ -423,24 +404,19 @@ namespace FENMEFEN
             try
             {
                 byte[] strSend = new byte[14];
-                string strTemp = "";
 
                 strSend[0] = byte.Parse(strDeviceAddress);
-                strTemp = "0E";
-                strSend[1] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strTemp = "A0";
-                strSend[2] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strTemp = "01";
-                strSend[3] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strTemp = "55";
-                strSend[4] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[5] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[6] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[7] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[8] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[9] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[10] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[11] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
+                strSend[1] = 0x0E;
+                strSend[2] = 0xA0;
+                strSend[3] = 0x01;
+                strSend[4] = 0x55;
+                strSend[5] = 0x55;
+                strSend[6] = 0x55;
+                strSend[7] = 0x55;
+                strSend[8] = 0x55;
+                strSend[9] = 0x55;
+                strSend[10] = 0x55;
+                strSend[11] = 0x55;
                 if (string.IsNullOrEmpty(strIP))
                 {
                     lock (GlobalClass.mdbs)
@@ -516,24 +492,19 @@ namespace FENMEFEN
             try
             {
                 byte[] strSend = new byte[14];
-                string strTemp = "";
 
                 strSend[0] = byte.Parse(strDeviceAddress);
-                strTemp = "0E";
-                strSend[1] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strTemp = "A0";
-                strSend[2] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strTemp = "02";
-                strSend[3] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strTemp = "55";
-                strSend[4] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[5] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[6] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[7] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[8] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[9] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[10] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[11] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
+                strSend[1] = 0x0E;
+                strSend[2] = 0xA0;
+                strSend[3] = 0x02;
+                strSend[4] = 0x55;
+                strSend[5] = 0x55;
+                strSend[6] = 0x55;
+                strSend[7] = 0x55;
+                strSend[8] = 0x55;
+                strSend[9] = 0x55;
+                strSend[10] = 0x55;
+                strSend[11] = 0x55;
                 if (string.IsNullOrEmpty(strIP))
                 {
                     lock (GlobalClass.mdbs)
@@ -609,24 +580,19 @@ namespace FENMEFEN
             try
             {
                 byte[] strSend = new byte[14];
-                string strTemp = "";
 
                 strSend[0] = byte.Parse(strDeviceAddress);
-                strTemp = "0E";
-                strSend[1] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strTemp = "A0";
-                strSend[2] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strTemp = "03";
-                strSend[3] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strTemp = "55";
-                strSend[4] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[5] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[6] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[7] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[8] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[9] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[10] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[11] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
+                strSend[1] = 0x0E;
+                strSend[2] = 0xA0;
+                strSend[3] = 0x03;
+                strSend[4] = 0x55;
+                strSend[5] = 0x55;
+                strSend[6] = 0x55;
+                strSend[7] = 0x55;
+                strSend[8] = 0x55;
+                strSend[9] = 0x55;
+                strSend[10] = 0x55;
+                strSend[11] = 0x55;
                 if (string.IsNullOrEmpty(strIP))
                 {
                     lock (GlobalClass.mdbs)
@@ -701,24 +667,19 @@ namespace FENMEFEN
             try
             {
                 byte[] strSend = new byte[14];
-                string strTemp = "";
 
                 strSend[0] = byte.Parse(strDeviceAddress);
-                strTemp = "0E";
-                strSend[1] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strTemp = "A0";
-                strSend[2] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strTemp = "04";
-                strSend[3] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strTemp = "55";
-                strSend[4] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[5] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[6] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[7] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[8] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[9] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[10] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[11] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
+                strSend[1] = 0x0E;
+                strSend[2] = 0xA0;
+                strSend[3] = 0x04;
+                strSend[4] = 0x55;
+                strSend[5] = 0x55;
+                strSend[6] = 0x55;
+                strSend[7] = 0x55;
+                strSend[8] = 0x55;
+                strSend[9] = 0x55;
+                strSend[10] = 0x55;
+                strSend[11] = 0x55;
                 if (string.IsNullOrEmpty(strIP))
                 {
                     lock (GlobalClass.mdbs)
@@ -794,24 +755,19 @@ namespace FENMEFEN
             try
             {
                 byte[] strSend = new byte[14];
-                string strTemp = "";
 
                 strSend[0] = byte.Parse(strDeviceAddress);
-                strTemp = "0E";
-                strSend[1] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strTemp = "A0";
-                strSend[2] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strTemp = "05";
-                strSend[3] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strTemp = "55";
-                strSend[4] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[5] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[6] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[7] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[8] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[9] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[10] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[11] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
+                strSend[1] = 0x0E;
+                strSend[2] = 0xA0;
+                strSend[3] = 0x05;
+                strSend[4] = 0x55;
+                strSend[5] = 0x55;
+                strSend[6] = 0x55;
+                strSend[7] = 0x55;
+                strSend[8] = 0x55;
+                strSend[9] = 0x55;
+                strSend[10] = 0x55;
+                strSend[11] = 0x55;
                 if (string.IsNullOrEmpty(strIP))
                 {
                     lock (GlobalClass.mdbs)
@@ -887,24 +843,19 @@ namespace FENMEFEN
             try
             {
                 byte[] strSend = new byte[14];
-                string strTemp = "";
 
                 strSend[0] = byte.Parse(strDeviceAddress);
-                strTemp = "0E";
-                strSend[1] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strTemp = "A0";
-                strSend[2] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strTemp = "00";
-                strSend[3] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strTemp = "55";
-                strSend[4] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[5] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[6] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[7] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[8] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[9] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[10] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[11] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
+                strSend[1] = 0x0E;
+                strSend[2] = 0xA0;
+                strSend[3] = 0x00;
+                strSend[4] = 0x55;
+                strSend[5] = 0x55;
+                strSend[6] = 0x55;
+                strSend[7] = 0x55;
+                strSend[8] = 0x55;
+                strSend[9] = 0x55;
+                strSend[10] = 0x55;
+                strSend[11] = 0x55;
                 if (string.IsNullOrEmpty(strIP))
                 {
                     lock (GlobalClass.mdbs)
@@ -979,24 +930,19 @@ namespace FENMEFEN
             try
             {
                 byte[] strSend = new byte[14];
-                string strTemp = "";
 
                 strSend[0] = byte.Parse(strDeviceAddress);
-                strTemp = "0E";
-                strSend[1] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strTemp = "A0";
-                strSend[2] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strTemp = "01";
-                strSend[3] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strTemp = "55";
-                strSend[4] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[5] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[6] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[7] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[8] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[9] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[10] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[11] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
+                strSend[1] = 0x0E;
+                strSend[2] = 0xA0;
+                strSend[3] = 0x01;
+                strSend[4] = 0x55;
+                strSend[5] = 0x55;
+                strSend[6] = 0x55;
+                strSend[7] = 0x55;
+                strSend[8] = 0x55;
+                strSend[9] = 0x55;
+                strSend[10] = 0x55;
+                strSend[11] = 0x55;
                 if (string.IsNullOrEmpty(strIP))
                 {
                     lock (GlobalClass.mdbs)
@@ -1071,24 +1017,19 @@ namespace FENMEFEN
             try
             {
                 byte[] strSend = new byte[14];
-                string strTemp = "";
 
                 strSend[0] = byte.Parse(strDeviceAddress);
-                strTemp = "0E";
-                strSend[1] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strTemp = "A0";
-                strSend[2] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strTemp = "05";
-                strSend[3] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strTemp = "55";
-                strSend[4] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[5] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[6] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[7] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[8] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[9] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[10] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[11] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
+                strSend[1] = 0x0E;
+                strSend[2] = 0xA0;
+                strSend[3] = 0x05;
+                strSend[4] = 0x55;
+                strSend[5] = 0x55;
+                strSend[6] = 0x55;
+                strSend[7] = 0x55;
+                strSend[8] = 0x55;
+                strSend[9] = 0x55;
+                strSend[10] = 0x55;
+                strSend[11] = 0x55;
                 if (string.IsNullOrEmpty(strIP))
                 {
                     lock (GlobalClass.mdbs)
@@ -1164,24 +1105,19 @@ namespace FENMEFEN
             try
             {
                 byte[] strSend = new byte[14];
-                string strTemp = "";
 
                 strSend[0] = byte.Parse(strDeviceAddress);
-                strTemp = "0E";
-                strSend[1] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strTemp = "A0";
-                strSend[2] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strTemp = "0F";
-                strSend[3] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strTemp = "55";
-                strSend[4] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[5] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[6] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[7] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[8] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[9] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[10] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[11] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
+                strSend[1] = 0x0E;
+                strSend[2] = 0xA0;
+                strSend[3] = 0x0F;
+                strSend[4] = 0x55;
+                strSend[5] = 0x55;
+                strSend[6] = 0x55;
+                strSend[7] = 0x55;
+                strSend[8] = 0x55;
+                strSend[9] = 0x55;
+                strSend[10] = 0x55;
+                strSend[11] = 0x55;
                 if (string.IsNullOrEmpty(strIP))
                 {
                     lock (GlobalClass.mdbs)
@@ -1259,24 +1195,19 @@ namespace FENMEFEN
             try
             {
                 byte[] strSend = new byte[14];
-                string strTemp = "";
 
                 strSend[0] = byte.Parse(strDeviceAddress);
-                strTemp = "0E";
-                strSend[1] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strTemp = "A0";
-                strSend[2] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strTemp = "00";
-                strSend[3] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strTemp = "55";
-                strSend[4] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[5] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[6] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[7] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[8] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[9] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[10] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[11] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
+                strSend[1] = 0x0E;
+                strSend[2] = 0xA0;
+                strSend[3] = 0x00;
+                strSend[4] = 0x55;
+                strSend[5] = 0x55;
+                strSend[6] = 0x55;
+                strSend[7] = 0x55;
+                strSend[8] = 0x55;
+                strSend[9] = 0x55;
+                strSend[10] = 0x55;
+                strSend[11] = 0x55;
                 if (string.IsNullOrEmpty(strIP))
                 {
                     lock (GlobalClass.mdbs)
@@ -1352,24 +1283,19 @@ namespace FENMEFEN
             try
             {
                 byte[] strSend = new byte[14];
-                string strTemp = "";
 
                 strSend[0] = byte.Parse(strDeviceAddress);
-                strTemp = "0E";
-                strSend[1] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strTemp = "A0";
-                strSend[2] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strTemp = "01";
-                strSend[3] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strTemp = "55";
-                strSend[4] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[5] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[6] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[7] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[8] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[9] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[10] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[11] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
+                strSend[1] = 0x0E;
+                strSend[2] = 0xA0;
+                strSend[3] = 0x01;
+                strSend[4] = 0x55;
+                strSend[5] = 0x55;
+                strSend[6] = 0x55;
+                strSend[7] = 0x55;
+                strSend[8] = 0x55;
+                strSend[9] = 0x55;
+                strSend[10] = 0x55;
+                strSend[11] = 0x55;
 
                 if (string.IsNullOrEmpty(strIP))
                 {
@@ -1444,24 +1370,19 @@ namespace FENMEFEN
             try
             {
                 byte[] strSend = new byte[14];
-                string strTemp = "";
 
                 strSend[0] = byte.Parse(strDeviceAddress);
-                strTemp = "0E";
-                strSend[1] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strTemp = "A0";
-                strSend[2] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strTemp = "02";
-                strSend[3] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strTemp = "55";
-                strSend[4] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[5] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[6] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[7] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[8] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[9] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[10] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[11] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
+                strSend[1] = 0x0E;
+                strSend[2] = 0xA0;
+                strSend[3] = 0x02;
+                strSend[4] = 0x55;
+                strSend[5] = 0x55;
+                strSend[6] = 0x55;
+                strSend[7] = 0x55;
+                strSend[8] = 0x55;
+                strSend[9] = 0x55;
+                strSend[10] = 0x55;
+                strSend[11] = 0x55;
                 if (string.IsNullOrEmpty(strIP))
                 {
                     lock (GlobalClass.mdbs)
@@ -1535,24 +1456,19 @@ namespace FENMEFEN
             try
             {
                 byte[] strSend = new byte[14];
-                string strTemp = "";
 
                 strSend[0] = byte.Parse(strDeviceAddress);
-                strTemp = "0E";
-                strSend[1] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strTemp = "A0";
-                strSend[2] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strTemp = "03";
-                strSend[3] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strTemp = "55";
-                strSend[4] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[5] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[6] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[7] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[8] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[9] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[10] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[11] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
+                strSend[1] = 0x0E;
+                strSend[2] = 0xA0;
+                strSend[3] = 0x03;
+                strSend[4] = 0x55;
+                strSend[5] = 0x55;
+                strSend[6] = 0x55;
+                strSend[7] = 0x55;
+                strSend[8] = 0x55;
+                strSend[9] = 0x55;
+                strSend[10] = 0x55;
+                strSend[11] = 0x55;
 
                 if (string.IsNullOrEmpty(strIP))
                 {
@@ -1628,24 +1544,19 @@ namespace FENMEFEN
             try
             {
                 byte[] strSend = new byte[14];
-                string strTemp = "";
 
                 strSend[0] = byte.Parse(strDeviceAddress);
-                strTemp = "0E";
-                strSend[1] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strTemp = "A0";
-                strSend[2] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strTemp = "05";
-                strSend[3] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strTemp = "55";
-                strSend[4] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[5] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[6] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[7] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[8] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[9] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[10] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[11] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
+                strSend[1] = 0x0E;
+                strSend[2] = 0xA0;
+                strSend[3] = 0x05;
+                strSend[4] = 0x55;
+                strSend[5] = 0x55;
+                strSend[6] = 0x55;
+                strSend[7] = 0x55;
+                strSend[8] = 0x55;
+                strSend[9] = 0x55;
+                strSend[10] = 0x55;
+                strSend[11] = 0x55;
                 if (string.IsNullOrEmpty(strIP))
                 {
                     lock (GlobalClass.mdbs)
@@ -1723,25 +1634,20 @@ namespace FENMEFEN
             try
             {
                 byte[] strSend = new byte[14];
-                string strTemp = "";
 
                 strSend[0] = byte.Parse(strDeviceAddress);
-                strTemp = "0E";
-                strSend[1] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strTemp = "A2";
+                strSend[1] = 0x0E;
                 // 0xA2 marks this group; every method in it varies only the byte at index 3.
-                strSend[2] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strTemp = "00";
-                strSend[3] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strTemp = "55";
-                strSend[4] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[5] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[6] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[7] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[8] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[9] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[10] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[11] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
+                strSend[2] = 0xA2;
+                strSend[3] = 0x00;
+                strSend[4] = 0x55;
+                strSend[5] = 0x55;
+                strSend[6] = 0x55;
+                strSend[7] = 0x55;
+                strSend[8] = 0x55;
+                strSend[9] = 0x55;
+                strSend[10] = 0x55;
+                strSend[11] = 0x55;
                 if (string.IsNullOrEmpty(strIP))
                 {
                     lock (GlobalClass.mdbs)
@@ -1817,24 +1723,19 @@ namespace FENMEFEN
             try
             {
                 byte[] strSend = new byte[14];
-                string strTemp = "";
 
                 strSend[0] = byte.Parse(strDeviceAddress);
-                strTemp = "0E";
-                strSend[1] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strTemp = "A2";
-                strSend[2] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strTemp = "01";
-                strSend[3] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strTemp = "55";
-                strSend[4] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[5] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[6] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[7] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[8] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[9] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[10] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[11] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
+                strSend[1] = 0x0E;
+                strSend[2] = 0xA2;
+                strSend[3] = 0x01;
+                strSend[4] = 0x55;
+                strSend[5] = 0x55;
+                strSend[6] = 0x55;
+                strSend[7] = 0x55;
+                strSend[8] = 0x55;
+                strSend[9] = 0x55;
+                strSend[10] = 0x55;
+                strSend[11] = 0x55;
 
                 if (string.IsNullOrEmpty(strIP))
                 {
@@ -1910,24 +1811,19 @@ namespace FENMEFEN
             {
 
                 byte[] strSend = new byte[14];
-                string strTemp = "";
 
                 strSend[0] = byte.Parse(strDeviceAddress);
-                strTemp = "0E";
-                strSend[1] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strTemp = "A2";
-                strSend[2] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strTemp = "02";
-                strSend[3] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strTemp = "55";
-                strSend[4] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[5] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[6] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[7] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[8] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[9] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[10] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[11] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
+                strSend[1] = 0x0E;
+                strSend[2] = 0xA2;
+                strSend[3] = 0x02;
+                strSend[4] = 0x55;
+                strSend[5] = 0x55;
+                strSend[6] = 0x55;
+                strSend[7] = 0x55;
+                strSend[8] = 0x55;
+                strSend[9] = 0x55;
+                strSend[10] = 0x55;
+                strSend[11] = 0x55;
                 if (string.IsNullOrEmpty(strIP))
                 {
                     lock (GlobalClass.mdbs)
@@ -2002,24 +1898,19 @@ namespace FENMEFEN
             try
             {
                 byte[] strSend = new byte[14];
-                string strTemp = "";
 
                 strSend[0] = byte.Parse(strDeviceAddress);
-                strTemp = "0E";
-                strSend[1] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strTemp = "A2";
-                strSend[2] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strTemp = "05";
-                strSend[3] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strTemp = "55";
-                strSend[4] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[5] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[6] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[7] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[8] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[9] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[10] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[11] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
+                strSend[1] = 0x0E;
+                strSend[2] = 0xA2;
+                strSend[3] = 0x05;
+                strSend[4] = 0x55;
+                strSend[5] = 0x55;
+                strSend[6] = 0x55;
+                strSend[7] = 0x55;
+                strSend[8] = 0x55;
+                strSend[9] = 0x55;
+                strSend[10] = 0x55;
+                strSend[11] = 0x55;
                 if (string.IsNullOrEmpty(strIP))
                 {
                     lock (GlobalClass.mdbs)
@@ -2170,23 +2061,16 @@ namespace FENMEFEN
             {
                 // The frame is 9 bytes, not 14 like the calibration frames.
                 byte[] strSend = new byte[9];
-                string strTemp = "";
 
                 // GlobalClass.strAddress is parsed on every call and must be decimal text in 0 to
                 // 255. A bad value throws before any port is opened.
                 strSend[0] = byte.Parse(GlobalClass.strAddress);
-                strTemp = "0E";
-                strSend[1] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strTemp = "C2";
-                strSend[2] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strTemp = "2C";
-                strSend[3] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strTemp = "AC";
-                strSend[4] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strTemp = "A6";
-                strSend[5] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strTemp = "69";
-                strSend[6] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
+                strSend[1] = 0x0E;
+                strSend[2] = 0xC2;
+                strSend[3] = 0x2C;
+                strSend[4] = 0xAC;
+                strSend[5] = 0xA6;
+                strSend[6] = 0x69;
 
                 if (string.IsNullOrEmpty(strIP))
                 {
@@ -2266,31 +2150,25 @@ namespace FENMEFEN
             try
             {
                 byte[] strSend = new byte[19];
-                string strTemp = "";
                 //åŽ»æ ¡å‡†å…³é—­
-                strTemp = "68";
-                strSend[0] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
+                strSend[0] = 0x68;
                 // The address comes from GlobalClass.strAddress, not from strDeviceAddress, and
                 // must be decimal text in 0 to 255. Indexes 2 to 6 stay zero, so only one address
                 // byte is ever non-zero.
                 strSend[1] = byte.Parse(GlobalClass.strAddress);
-                strTemp = "68";
-                strSend[7] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
+                strSend[7] = 0x68;
                 // 0x04 and 0x07 are fixed and lie inside the summed range. Changing either one
                 // changes byte 17.
                 strSend[8] = 0x04;
                 strSend[9] = 0x07;
-                strTemp = "21";
-                strSend[10] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[11] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strTemp = "33";
-                // Indexes 12 to 16 all get 0x33; strTemp is set once and reused for the five
-                // writes.
-                strSend[12] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[13] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[14] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[15] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
-                strSend[16] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
+                strSend[10] = 0x21;
+                strSend[11] = 0x21;
+                // Indexes 12 to 16 all get 0x33.
+                strSend[12] = 0x33;
+                strSend[13] = 0x33;
+                strSend[14] = 0x33;
+                strSend[15] = 0x33;
+                strSend[16] = 0x33;
 
                 // strSend[0] was set to 0x68 just above, so this scan always stops at index 0 and
                 // the sum starts at the first byte. An address byte of 0x68 at index 1 changes
@@ -2327,8 +2205,7 @@ namespace FENMEFEN
                 strSend[strSend.Length - 1 - 1] = (byte)ichecksumToTalOne;
                 // 0x16 is the last byte of the frame. It is written after the checksum, which is
                 // harmless because the sum never read index 18.
-                strTemp = "16";
-                strSend[18] = (byte)(ushort)Convert.ToInt16(strTemp, 16);
+                strSend[18] = 0x16;
                 if (string.IsNullOrEmpty(strIP))
                 {
                     lock (GlobalClass.mdbs)
