@@ -578,30 +578,25 @@ namespace FENMEFEN
 		{
 			try
             {
-				Byte[] Read = new Byte[13];
-				string Hex_x = "";
+				Byte[] frame = new Byte[13];
 				DateTime datetime = System.DateTime.Now;
-				Hex_x = "00";
-				Read[0] = (Byte)Convert.ToInt16(Hex_x, 16);
-				Hex_x = "0E";
-				Read[1] = (Byte)Convert.ToInt16(Hex_x, 16);
-				Hex_x = "A5";
-				Read[2] = (Byte)Convert.ToInt16(Hex_x, 16);
-				Hex_x = "02";
-				Read[3] = (Byte)Convert.ToInt16(Hex_x, 16);
+				frame[0] = 0x00;
+				frame[1] = 0x0E;
+				frame[2] = 0xA5;
+				frame[3] = 0x02;
 				// Only the last two digits of the year are sent. "2024" becomes 24. Each field
 				// must fit in 0..255 to survive the byte cast.
-				Read[4] = (Byte)(UInt16.Parse(textBox1.Text.Split('-')[0].Substring(2)));
-				Read[5] =(Byte)(UInt16.Parse(textBox1.Text.Split('-')[1]));
+				frame[4] = (Byte)(UInt16.Parse(textBox1.Text.Split('-')[0].Substring(2)));
+				frame[5] =(Byte)(UInt16.Parse(textBox1.Text.Split('-')[1]));
 				// The date part is split again on the space to separate it from the time. For
-				// "2024-03-05 08:07:09", Read[6] is 5.
-				Read[6] = (Byte)(UInt16.Parse(textBox1.Text.Split('-')[2].Split(' ')[0]));
-				Read[7] = (Byte)(UInt16.Parse(textBox1.Text.Split('-')[2].Split(' ')[1].Split(':')[0]));
-				Read[8] = (Byte)(UInt16.Parse(textBox1.Text.Split('-')[2].Split(' ')[1].Split(':')[1]));
-				Read[9] = (Byte)(UInt16.Parse(textBox1.Text.Split('-')[2].Split(' ')[1].Split(':')[2]));
+				// "2024-03-05 08:07:09", frame[6] is 5.
+				frame[6] = (Byte)(UInt16.Parse(textBox1.Text.Split('-')[2].Split(' ')[0]));
+				frame[7] = (Byte)(UInt16.Parse(textBox1.Text.Split('-')[2].Split(' ')[1].Split(':')[0]));
+				frame[8] = (Byte)(UInt16.Parse(textBox1.Text.Split('-')[2].Split(' ')[1].Split(':')[1]));
+				frame[9] = (Byte)(UInt16.Parse(textBox1.Text.Split('-')[2].Split(' ')[1].Split(':')[2]));
 				// The weekday comes from the PC clock, not from the text box. If the box holds
 				// another date, the weekday sent is today's. Sunday is 0 and Saturday is 6.
-				Read[10] = (Byte)(UInt16)datetime.DayOfWeek;
+				frame[10] = (Byte)datetime.DayOfWeek;
 				String msg = "";
 				// Success is silent. Only failure shows a message.
 				if (FENMEFEN.SetTimeCalibration(GlobalClass.strIP,
@@ -612,7 +607,7 @@ namespace FENMEFEN
 						   GlobalClass.strParity,
 						   GlobalClass.strStopbits,
 						   GlobalClass.iWritetimeout,
-						   GlobalClass.iReadtimeout, Read, ref msg))
+						   GlobalClass.iReadtimeout, frame, ref msg))
 				{
 				}
 				else
@@ -665,15 +660,14 @@ namespace FENMEFEN
         {
 			try
 			{
-				Byte[] Read = new Byte[12];
-				string Hex_x = "";
+				Byte[] frame = new Byte[12];
 				// int.Parse throws on a non-numeric address, which the catch below shows. The byte
 				// cast keeps only the low 8 bits, so 300 becomes 44.
-				Read[0]=(Byte)int.Parse(GlobalClass.strAddress);
-				Read[1] = 14;
-				Read[2] = 167;
-				Read[3] = 120;
-				Read[8] = 33;
+				frame[0]=(Byte)int.Parse(GlobalClass.strAddress);
+				frame[1] = 14;
+				frame[2] = 167;
+				frame[3] = 120;
+				frame[8] = 33;
 				String msg = "";
 				if (FENMEFEN.SetTimeCalibration(GlobalClass.strIP,
 						   GlobalClass.iPort,
@@ -683,7 +677,7 @@ namespace FENMEFEN
 						   GlobalClass.strParity,
 						   GlobalClass.strStopbits,
 						   GlobalClass.iWritetimeout,
-						   GlobalClass.iReadtimeout, Read, ref msg))
+						   GlobalClass.iReadtimeout, frame, ref msg))
 				{
 				}
 				else
