@@ -35,9 +35,9 @@ namespace FENMEFEN
         private ClsFENMEFEN clsFENMEFEN = new ClsFENMEFEN();
         Ini ini;      
         /// <summary>
-        /// Holds the number of sheets; the button handlers scan tab indexes 0 to RowsCount - 1.
+        /// Holds the number of sheets; the button handlers scan tab indexes 0 to SheetCount - 1.
         /// </summary>
-        int RowsCount;
+        int SheetCount;
         /// <summary>
         /// The file the tabs were last built from.
         /// </summary>
@@ -106,7 +106,7 @@ namespace FENMEFEN
             {
                 string tp = tb.SelectedTab.Name;
           
-                for ( int i = 0; i < RowsCount; i++ )
+                for ( int i = 0; i < SheetCount; i++ )
                 {
                     if ( tp == "tp_" + i )
                     {
@@ -132,7 +132,7 @@ namespace FENMEFEN
             {
                 string tp = tb.SelectedTab.Name;
 
-                for ( int i = 0; i < RowsCount; i++ )
+                for ( int i = 0; i < SheetCount; i++ )
                 {
                     if ( tp == "tp_" + i )
                     {
@@ -957,12 +957,12 @@ namespace FENMEFEN
         /// </summary>
         private void read(int s, int e, DataGridView dataGridView)
         {
-            // condition is the byte offset into the block's data. It moves forward by each row's
+            // offset counts bytes into the block's data. It moves forward by each row's
             // type size, not by the address column. Rows in a block must therefore be in register
             // order, and every gap must be covered by a reserved row. An odd value means a uint8
-            // row has used one byte of a register; 16- and 32-bit values then start at condition +
+            // row has used one byte of a register; 16- and 32-bit values then start at offset +
             // 1.
-            int condition = 0;
+            int offset = 0;
             int count = dataGridView.RowCount;
 
             int datacount = clsFENMEFEN.C.Count;
@@ -1048,26 +1048,26 @@ namespace FENMEFEN
                                 // Reserved rows only move the offset. A range "a-b" skips (b - a +
                                 // 1) * 2 bytes, e.g. "10-13" skips 8. At an odd offset one more
                                 // byte is added, so the result is even again.
-                                if ( condition % 2 == 0 )
+                                if ( offset % 2 == 0 )
                                 {
-                                    condition = condition + (Convert.ToInt16(address2, 16) - Convert.ToInt16(address1, 16) + 1) * 2;
+                                    offset = offset + (Convert.ToInt16(address2, 16) - Convert.ToInt16(address1, 16) + 1) * 2;
                                 }
-                                else if ( condition % 2 == 1 )
+                                else if ( offset % 2 == 1 )
                                 {
-                                    condition = condition + (Convert.ToInt16(address2, 16) - Convert.ToInt16(address1, 16) + 1) * 2 + 1;
+                                    offset = offset + (Convert.ToInt16(address2, 16) - Convert.ToInt16(address1, 16) + 1) * 2 + 1;
                                 }
                             }
                             else
                             {
                                 // A single reserved register adds 2 at an even offset and 1 at an
                                 // odd offset. Either way the offset ends up even.
-                                if ( condition % 2 == 0 )
+                                if ( offset % 2 == 0 )
                                 {
-                                    condition = condition + 2 ;
+                                    offset = offset + 2 ;
                                 }
-                                else if ( condition % 2 == 1 )
+                                else if ( offset % 2 == 1 )
                                 {
-                                    condition = condition + 1;
+                                    offset = offset + 1;
                                 }
                             }
                             break;
@@ -1082,30 +1082,30 @@ namespace FENMEFEN
                             // leaves the value at 0 and the offset unchanged.
                             if ( startbit == "15" )
                             {
-                                if ( condition % 2 == 0 )
+                                if ( offset % 2 == 0 )
                                 {
-                                    value8 = myByte[ condition ];
-                                    condition++;
+                                    value8 = myByte[ offset ];
+                                    offset++;
                                 }
                                 else
                                 {
-                                    value8 = myByte[ condition + 1 ];
-                                    condition++;
+                                    value8 = myByte[ offset + 1 ];
+                                    offset++;
                                 }
                             }
                             else
                             {
                                 if ( startbit == "7" )
                                 {
-                                    if ( condition % 2 == 0 )
+                                    if ( offset % 2 == 0 )
                                     {
-                                        value8 = myByte[ condition + 1 ];
-                                        condition++;
+                                        value8 = myByte[ offset + 1 ];
+                                        offset++;
                                     }
                                     else
                                     {
-                                        value8 = myByte[ condition ];
-                                        condition++;
+                                        value8 = myByte[ offset ];
+                                        offset++;
                                     }
                                 }
                             }
@@ -1125,15 +1125,15 @@ namespace FENMEFEN
                             int p1 = 0;
                             // 16-bit values take two bytes from the next register boundary and
                             // advance the offset by 2.
-                            if ( condition % 2 == 0 )
+                            if ( offset % 2 == 0 )
                             {
-                                p1 = condition;
-                                condition=condition+2;
+                                p1 = offset;
+                                offset=offset+2;
                             }
                             else
                             {
-                                p1 =condition+1;
-                                condition=condition+2;
+                                p1 =offset+1;
+                                offset=offset+2;
                             }
 
                             if (multi.ToString().Contains('.'))
@@ -1147,15 +1147,15 @@ namespace FENMEFEN
                             break;
                         case "uint16":
                             int p2 = 0;
-                            if ( condition % 2 == 0 )
+                            if ( offset % 2 == 0 )
                             {
-                                p2 = condition;
-                               condition=condition+2;
+                                p2 = offset;
+                               offset=offset+2;
                             }
                             else
                             {
-                                p2 =condition+1;
-                               condition=condition+2;
+                                p2 =offset+1;
+                               offset=offset+2;
                             }
 
                             if (multi.ToString().Contains('.'))
@@ -1171,15 +1171,15 @@ namespace FENMEFEN
                             int p3 = 0;
                             // 32-bit values take four bytes and advance the offset by 4, which
                             // keeps its parity.
-                            if ( condition % 2 == 0 )
+                            if ( offset % 2 == 0 )
                             {
-                                p3 = condition;
-                                condition=condition+4;
+                                p3 = offset;
+                                offset=offset+4;
                             }
                             else
                             {
-                                p3 = condition + 1;
-                                condition = condition + 4;
+                                p3 = offset + 1;
+                                offset = offset + 4;
                             }
 
                             if (multi.ToString().Contains('.'))
@@ -1193,15 +1193,15 @@ namespace FENMEFEN
                             break;
                         case "float32":
                             int p4 = 0;
-                            if ( condition % 2 == 0 )
+                            if ( offset % 2 == 0 )
                             {
-                                p4 = condition;
-                                condition=condition+4;
+                                p4 = offset;
+                                offset=offset+4;
                             }
                             else
                             {
-                                p4 = condition + 1;
-                              condition=condition+4;
+                                p4 = offset + 1;
+                              offset=offset+4;
                             }
 
                           // float32 values are stored unformatted, whatever the multiplier.
@@ -1227,7 +1227,7 @@ namespace FENMEFEN
         /// </summary>
         private static bool GetData(string strIP, int iPort, string portName, int baudRate, int databits, string parity, string stopBits, int iWriteTimeOut, int iReadTimeOut, string strDeviceAddress, ClsFENMEFEN clsFENMEFEN, ref string strMsg)
         {
-            byte[] PicTemp = new byte[ clsFENMEFEN.byteNumber ];
+            byte[] buffer = new byte[ clsFENMEFEN.byteNumber ];
             try
             {
                 if ( SharingFunction.GETorSET( strIP,
@@ -1242,12 +1242,12 @@ namespace FENMEFEN
                                              strDeviceAddress,
                                              "03",
                                              clsFENMEFEN.AddressStart,
-                                             ref PicTemp,
+                                             ref buffer,
                                              ref strMsg ) )
                 {
                     for ( int i = 0; i < clsFENMEFEN.byteNumber; i++ )
                     {
-                        clsFENMEFEN.C.Add( PicTemp[ i ] );
+                        clsFENMEFEN.C.Add( buffer[ i ] );
                     }
                     return true;
                 }
@@ -1272,7 +1272,7 @@ namespace FENMEFEN
         /// </summary>
         private static bool GetDataBit( string strIP,int iPort,string portName,int baudRate,int databits,string parity,string stopBits,int iWriteTimeOut,int iReadTimeOut,string strDeviceAddress,ClsFENMEFEN clsFENMEFEN,ref string strMsg )
         {
-            byte[] PicTemp = new byte[ clsFENMEFEN.byteNumber ];
+            byte[] buffer = new byte[ clsFENMEFEN.byteNumber ];
             try
             {
                 if ( SharingFunction.GETorSET( strIP,
@@ -1287,12 +1287,12 @@ namespace FENMEFEN
                                              strDeviceAddress,
                                              "03",
                                              clsFENMEFEN.AddressStart,
-                                             ref PicTemp,
+                                             ref buffer,
                                              ref strMsg ) )
                 {
                     for ( int i = 0; i < clsFENMEFEN.byteNumber; i++ )
                     {
-                      clsFENMEFEN.B[ i ] = PicTemp[ i ];
+                      clsFENMEFEN.B[ i ] = buffer[ i ];
                     }
                     return true;
                 }
@@ -1317,12 +1317,12 @@ namespace FENMEFEN
         /// </summary>
         private static bool SetData( string strIP,  int iPort,  string portName,int baudRate,int databits,string parity,string stopBits,int iWriteTimeOut,int iReadTimeOut,string strDeviceAddress,ClsFENMEFEN clsFENMEFEN,ref string strMsg)
         {
-            byte[] PicTemp = new byte[ clsFENMEFEN.byteNumber ];
+            byte[] buffer = new byte[ clsFENMEFEN.byteNumber ];
             try
             {
                 for ( int i = 0; i < clsFENMEFEN.byteNumber; i++ )
                 {
-                    PicTemp[ i ] = clsFENMEFEN.B[ i ];
+                    buffer[ i ] = clsFENMEFEN.B[ i ];
                 }
 
                 if ( SharingFunction.GETorSET( strIP,
@@ -1337,7 +1337,7 @@ namespace FENMEFEN
                                               strDeviceAddress,
                                               "16",
                                               clsFENMEFEN.AddressStart,
-                                              ref PicTemp,
+                                              ref buffer,
                                               ref strMsg ) )
                 {
                     return true;
@@ -1422,9 +1422,9 @@ namespace FENMEFEN
             while ( tb.TabPages.Count > 0 ) tb.TabPages[ 0 ].Dispose();
             try
             {
-                RowsCount = fpSpread1.Sheets.Count;
+                SheetCount = fpSpread1.Sheets.Count;
                 tb.Visible = true;
-                for ( int i = 0; i < RowsCount; i++ )
+                for ( int i = 0; i < SheetCount; i++ )
                 {
                     string Sheetname = fpSpread1.Sheets[ i ].SheetName + '$';
 
@@ -1503,10 +1503,10 @@ namespace FENMEFEN
 
                         // Grids with fewer than 20 rows shrink to fit at 23 pixels per row plus 3,
                         // e.g. 8 rows give 187.
-                        int Height = dataGridView.RowCount;
-                        if ( Height < 20 )
+                        int rowcount = dataGridView.RowCount;
+                        if ( rowcount < 20 )
                         {
-                            dataGridView.Size = new Size( 800, Height * 23 + 3 );
+                            dataGridView.Size = new Size( 800, rowcount * 23 + 3 );
                         }
 
                         // Hidden columns 3, 4, 5 and 9 hold the start bit, bit width, multiplier
