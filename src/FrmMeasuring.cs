@@ -17,7 +17,7 @@ namespace FENMEFEN
         private ClsFENMEFEN clsFENMEFEN = new ClsFENMEFEN();
         private Ini ini;
         private Thread th;
-        private int RowsCount;
+        private int SheetCount;
         private List<int> k = new List<int>();
         public FrmMeasuring()
         {
@@ -57,8 +57,8 @@ namespace FENMEFEN
             {
                 while (tb.TabPages.Count > 0) tb.TabPages[0].Dispose();
                 tb.Visible = true;
-                RowsCount = fpSpread1.Sheets.Count;
-                for (int i = 0; i < RowsCount; i++)
+                SheetCount = fpSpread1.Sheets.Count;
+                for (int i = 0; i < SheetCount; i++)
                 {
                     // A "$" is appended and then split off again, so the tab text equals the sheet
                     // name. Sheets whose name contains '1' get no tab, but the indexes of the
@@ -115,7 +115,7 @@ namespace FENMEFEN
                         dataGridView.AllowUserToResizeColumns = false;
                         dataGridView.AllowUserToResizeRows = false;
                         dataGridView.Columns[0].Width = 150;
-                        int rowcount = (int)dataGridView.RowCount;
+                        int rowcount = dataGridView.RowCount;
                        
                         // Short tables are shrunk to 23 px per row plus 3 px of border, so no
                         // empty space shows below the last row.
@@ -149,20 +149,20 @@ namespace FENMEFEN
             int rows = dataGridView.RowCount;
             for (int i = 1; i < rows; i++)
             {
-                string strStationName = dataGridView.Name;
+                string strGridName = dataGridView.Name;
                 string strSelectTableName = tb.SelectedTab.Name;
                 // Tab and grid names share the sheet index suffix ("tp_3" and "dataGridView_3"). A
                 // mismatch means the user switched tabs, so the pass stops.
-                if (strSelectTableName.Split('_')[1] != strStationName.Split('_')[1])
+                if (strSelectTableName.Split('_')[1] != strGridName.Split('_')[1])
                 {
                     break;
                 }
-                string strDictorys = "";
+                string strMarker = "";
                 if (dataGridView.Rows[i].Cells[9].Value == null || dataGridView.Rows[i].Cells[9].Value == "")
                 {
                 }
-                else strDictorys = dataGridView.Rows[i].Cells[9].Value.ToString();
-                if (Regex.IsMatch(strDictorys, "[0-9]+"))
+                else strMarker = dataGridView.Rows[i].Cells[9].Value.ToString();
+                if (Regex.IsMatch(strMarker, "[0-9]+"))
                 {
                     k.Add(i);
                 }
@@ -313,9 +313,9 @@ namespace FENMEFEN
             {
                 try
                 {
-                    string strStationName = dataGridView.Name;
+                    string strGridName = dataGridView.Name;
                     string strSelectTableName = tb.SelectedTab.Name;
-                    if (strSelectTableName.Split('_')[1] != strStationName.Split('_')[1])
+                    if (strSelectTableName.Split('_')[1] != strGridName.Split('_')[1])
                     {
                         return;
                     }
@@ -369,7 +369,7 @@ namespace FENMEFEN
                         case "bit":
                             int start = int.Parse(dataGridView.Rows[i].Cells[3].Value.ToString());
                             int stop = int.Parse(dataGridView.Rows[i].Cells[4].Value.ToString());
-                            string Siviewcontent = "";
+                            string bitResults = "";
                             if(address.Contains('-'))
                             {
                                 // A range address reads two registers (4 bytes) into B. A single
@@ -383,21 +383,21 @@ namespace FENMEFEN
                                 }
                                 for (int x = 0; x < 2; x++)
                                 {
-                                    Siviewcontent += Convert.ToString(clsFENMEFEN.B[x], 2).PadLeft(8, '0');
+                                    bitResults += Convert.ToString(clsFENMEFEN.B[x], 2).PadLeft(8, '0');
                                 }
-                                string Siviewcontentnext = "";
+                                string highWord = "";
                                 for (int y = 0; y < 2; y++)
                                 {
-                                    Siviewcontentnext += Convert.ToString(clsFENMEFEN.B[y + 2], 2).PadLeft(8, '0');
+                                    highWord += Convert.ToString(clsFENMEFEN.B[y + 2], 2).PadLeft(8, '0');
                                 }
-                                Siviewcontent = Siviewcontentnext + Siviewcontent;
+                                bitResults = highWord + bitResults;
                                 // The two registers are joined as one 32-bit string, high bit
                                 // first, with bytes B[2] and B[3] placed ahead of B[0] and B[1].
                                 // Column 3 gives the highest bit wanted, so |start - 31| is its
                                 // position in the string, and column 4 is used as the number of
                                 // bits to take. For example, start 31 and stop 8 take the top
                                 // eight bits.
-                                Siviewcontent = Siviewcontent.Substring(Math.Abs(start - 31), stop);
+                                bitResults = bitResults.Substring(Math.Abs(start - 31), stop);
                             }
                             else
                             {
@@ -410,17 +410,17 @@ namespace FENMEFEN
                                 }
                                 for (int x = 0; x < 2; x++)
                                 {
-                                    Siviewcontent += Convert.ToString(clsFENMEFEN.B[x], 2).PadLeft(8, '0');
+                                    bitResults += Convert.ToString(clsFENMEFEN.B[x], 2).PadLeft(8, '0');
                                 }
                                 // For one register the string is 16 bits, high byte B[0] first.
                                 // For example, B[0]=0xA5 and B[1]=0x0F give "1010010100001111".
                                 // With start 15 and stop 4 the substring is "1010", shown as 10.
-                                Siviewcontent = Siviewcontent.Substring(Math.Abs(start - 15), stop);
+                                bitResults = bitResults.Substring(Math.Abs(start - 15), stop);
                             }
                             
 
                             
-                            dataGridView.Rows[i].Cells[10].Value = Convert.ToInt32(Siviewcontent, 2).ToString();
+                            dataGridView.Rows[i].Cells[10].Value = Convert.ToInt32(bitResults, 2).ToString();
                             break;
                         default:
                             break;
@@ -454,9 +454,9 @@ namespace FENMEFEN
             {
                 try
                 {
-                    string strStationName = dataGridView.Name;
+                    string strGridName = dataGridView.Name;
                     strSelectTableName = tb.SelectedTab.Name;
-                    if (strSelectTableName.Split('_')[1] != strStationName.Split('_')[1])
+                    if (strSelectTableName.Split('_')[1] != strGridName.Split('_')[1])
                     {
                         return;
                     }
@@ -963,7 +963,7 @@ namespace FENMEFEN
                 while (GlobalClass.clsbool.led)
                 {
                     string strSelect = tb.SelectedTab.Name;
-                    for (int i = 0; i < RowsCount; i++)
+                    for (int i = 0; i < SheetCount; i++)
                     {
                         if (strSelect == "tp_" + i.ToString())
                         { 
