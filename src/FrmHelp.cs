@@ -42,10 +42,10 @@ namespace FENMEFEN
             try
             {
                 byte[] str = new byte[32];
-                string returnclass = "";
+                string strMsg = "";
                 // Function code 03 at ff00 fills str with the instrument version on success. All
                 // connection settings come from GlobalClass.
-                if (SharingFunction.GETorSET(GlobalClass.strIP, GlobalClass.iPort, GlobalClass.strPortName, GlobalClass.iBaudRate, GlobalClass.iDatabits, GlobalClass.strParity, GlobalClass.strStopbits, GlobalClass.iWritetimeout, GlobalClass.iReadtimeout, GlobalClass.strAddress, "03", "ff00", ref str, ref returnclass))
+                if (SharingFunction.GETorSET(GlobalClass.strIP, GlobalClass.iPort, GlobalClass.strPortName, GlobalClass.iBaudRate, GlobalClass.iDatabits, GlobalClass.strParity, GlobalClass.strStopbits, GlobalClass.iWritetimeout, GlobalClass.iReadtimeout, GlobalClass.strAddress, "03", "ff00", ref str, ref strMsg))
                 {
                     // Decodes all 32 bytes with the system ANSI code page, so any unused bytes at
                     // the end are decoded too. The box is written on the dialog's own thread.
